@@ -9,6 +9,5 @@ static class ApplicationConfiguration
         // These settings must be applied before the first form is created.
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
     }
 }

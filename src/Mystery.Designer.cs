@@ -52,7 +52,6 @@ namespace WindowsFormsMouse1
             KeyBox.Font = new Font("Segoe UI", 20.25F, FontStyle.Regular, GraphicsUnit.Point);
             KeyBox.Location = new Point(852, 14);
             KeyBox.Name = "KeyBox";
-            KeyBox.PlaceholderText = "Key";
             KeyBox.Size = new Size(155, 43);
             KeyBox.TabIndex = 1;
             // 
