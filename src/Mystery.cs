@@ -16,7 +16,7 @@ namespace WindowsFormsMouse1
         private float imageY;
         private int clickCount;
         private bool closed;
-        private int currentClueIndex = 1;
+        private int currentClueIndex = 0;
         private List<string> clues;
         private System.Windows.Forms.Timer lableRefreshTimer;
         public bool Closed
@@ -115,8 +115,6 @@ namespace WindowsFormsMouse1
             // Case-insensitive, so "iamagenius" also passes; surrounding spaces are not trimmed.
             if(KeyBox.Text.ToLower() != originalText.ToLower())
             {
-                // The index starts at 1, so "Nope." is shown only after the list wraps past the
-                // last clue.
                 clueLabel.Text = clues[currentClueIndex];
                 currentClueIndex = (currentClueIndex + 1) % clues.Count;
                 return;
