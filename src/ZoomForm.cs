@@ -20,7 +20,6 @@ namespace WindowsFormsMouse1
             MouseMove += new MouseEventHandler(ZoomForm_MouseMove);
             MouseUp += new MouseEventHandler(ZoomForm_MouseUp);
             MouseWheel += ZoomForm_MouseWheel;
-            this.FormClosing += new FormClosingEventHandler(ZoomForm_FormClosing);
         }
         public void SetImage(Image image)
         {
@@ -116,8 +115,6 @@ namespace WindowsFormsMouse1
             MouseMove -= new MouseEventHandler(ZoomForm_MouseMove);
             MouseUp -= new MouseEventHandler(ZoomForm_MouseUp);
             MouseWheel -= ZoomForm_MouseWheel;
-            Dispose();
-            GC.Collect();
         }
     }
 }
