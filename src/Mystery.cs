@@ -14,11 +14,11 @@ namespace WindowsFormsMouse1
         private Image imageToDraw;
         private float imageX;
         private float imageY;
-        private int clickCount;
+        private int letterIndex;
         private bool closed;
         private int currentClueIndex = 0;
         private List<string> clues;
-        private System.Windows.Forms.Timer lableRefreshTimer;
+        private System.Windows.Forms.Timer letterTimer;
         public bool Closed
         {
             get
@@ -55,39 +55,39 @@ namespace WindowsFormsMouse1
         {
             // Code to execute when the form loads.
             // Initialize and start the timer
-            lableRefreshTimer = new System.Windows.Forms.Timer();
-            lableRefreshTimer.Interval = 1000; // 1 second
-            lableRefreshTimer.Tick += lableRefreshTimer_Tick;
-            lableRefreshTimer.Start();
+            letterTimer = new System.Windows.Forms.Timer();
+            letterTimer.Interval = 1000; // 1 second
+            letterTimer.Tick += letterTimer_Tick;
+            letterTimer.Start();
             // On the borderless 338-high form, this y plus the 100 px trimmed from the drawn
             // height in Mystery_Paint puts the image's bottom edge on the form's bottom edge.
             DrawImageAtLocation(0, Height - MouseScribe.Properties.Resources.Caesar.Height+100); // Adjust x and y as needed
         }
-        private void lableRefreshTimer_Tick(object sender, EventArgs e)
+        private void letterTimer_Tick(object sender, EventArgs e)
         {
             // Shows one shifted letter per second. The tick after the last letter only resets, so
             // that letter stays up one extra second before the cycle restarts.
-            if (clickCount < originalText.Length)
+            if (letterIndex < originalText.Length)
             {
-                char c = originalText[clickCount]; // Get the current character
+                char c = originalText[letterIndex]; // Get the current character
                 char encrypted = CaesarShift(c, 10); // Apply Caesar cipher shift
                 // DrawStringAtLocation only stores the values, so the Invalidate below is what
                 // makes the letter appear.
-                DrawStringAtLocation(encrypted.ToString(), (Width * 3 / 6), Height / 3, 500);
-                clickCount++; // Increment the click count
-                Invalidate(); // Optionally refresh the form
+                DrawStringAtLocation(encrypted.ToString(), Width / 2, Height / 3, 500);
+                letterIndex++; // Move to the next letter
+                Invalidate(); // Refresh the form
                 Update();     // Repaint immediately
             }
             else
             {
-                clickCount = 0; // Reset the click count
+                letterIndex = 0; // Start again from the first letter
             }
         }
         private void Mystery_FormClosing(object sender, FormClosingEventArgs e)
         {
-            lableRefreshTimer.Stop();     // Stop the timer
-            lableRefreshTimer.Dispose();  // Clean up the timer resources
-            lableRefreshTimer.Tick -= lableRefreshTimer_Tick; // Unsubscribe from the Tick event
+            letterTimer.Stop();     // Stop the timer
+            letterTimer.Dispose();  // Clean up the timer resources
+            letterTimer.Tick -= letterTimer_Tick; // Unsubscribe from the Tick event
         }
         private void Mystery_DoubleClick(object? sender, EventArgs e)
         {
