@@ -35,14 +35,13 @@ namespace WindowsFormsMouse1
             base.OnPaint(e);
             if (zoomableImage != null)
             {
-                Graphics g = e.Graphics;
                 // Calculate the new size of the image based on zoom factor
                 int newWidth = (int)(zoomableImage.Width * zoomFactor);
                 int newHeight = (int)(zoomableImage.Height * zoomFactor);
                 // Calculate the new position
                 int newX = (Width - newWidth) / 2 + imageOffset.X;
                 int newY = (Height - newHeight) / 2 + imageOffset.Y;
-                g.DrawImage(zoomableImage, newX, newY, newWidth, newHeight);
+                e.Graphics.DrawImage(zoomableImage, newX, newY, newWidth, newHeight);
             }
         }
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -64,7 +63,7 @@ namespace WindowsFormsMouse1
             {
                 // Only the movement since the previous event is added, and lastMousePos is then
                 // advanced, so each pixel of drag counts once.
-                Point diff = (Point)(e.Location - (Size)lastMousePos);
+                Point diff = e.Location - (Size)lastMousePos;
                 imageOffset.X += diff.X;
                 imageOffset.Y += diff.Y;
                 lastMousePos = e.Location;
@@ -98,14 +97,12 @@ namespace WindowsFormsMouse1
             float widthDifference = newWidth - currentWidth;
             float heightDifference = newHeight - currentHeight;
             // Calculate the offset such that the image zooms towards the mouse pointer
-            // Convert mouse position to image coordinates
-            Point mousePos = e.Location;
             // Cursor distance from the image centre, in screen pixels.
-            float mouseXInImageCoords = mousePos.X - (Width / 2f + imageOffset.X);
-            float mouseYInImageCoords = mousePos.Y - (Height / 2f + imageOffset.Y);
+            float mouseXFromImageCentre = e.X - (Width / 2f + imageOffset.X);
+            float mouseYFromImageCentre = e.Y - (Height / 2f + imageOffset.Y);
             // Distribute the size difference in a way that zooms towards the mouse position
-            imageOffset.X -= (int)(mouseXInImageCoords * widthDifference / currentWidth);
-            imageOffset.Y -= (int)(mouseYInImageCoords * heightDifference / currentHeight);
+            imageOffset.X -= (int)(mouseXFromImageCentre * widthDifference / currentWidth);
+            imageOffset.Y -= (int)(mouseYFromImageCentre * heightDifference / currentHeight);
             // Redraw the form
             Invalidate();
         }
