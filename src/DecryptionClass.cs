@@ -19,13 +19,13 @@ namespace WindowsFormsMouse1
             string hexadecimalKey = "YOUR-16-BYTE-KEY";
             try
             {
-                // Step 1: Convert the Base64 encrypted key to bytes
+                // Convert the Base64 encrypted key to bytes
                 byte[] encryptedBytes = Convert.FromBase64String(base64EncryptedKey);
 
-                // Step 2: Convert the key to bytes
+                // Convert the key to bytes
                 byte[] keyBytes = Encoding.UTF8.GetBytes(hexadecimalKey);
 
-                // Step 3: Create AES instance and set up decryption parameters
+                // Create AES instance and set up decryption parameters
                 using (Aes aesAlg = Aes.Create())
                 {
                     aesAlg.Key = keyBytes;
@@ -34,7 +34,7 @@ namespace WindowsFormsMouse1
 
                     using (ICryptoTransform decryptor = aesAlg.CreateDecryptor())
                     {
-                        // Step 4: Decrypt the bytes
+                        // Decrypt the bytes
                         byte[] decryptedBytes = decryptor.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
 
                         // Convert the decrypted bytes to a string
@@ -137,7 +137,7 @@ namespace WindowsFormsMouse1
                 }
                 if (System.IO.File.Exists(combinedPath))
                 {
-                    // Step 3: Read the existing value from the file
+                    // Read the existing value from the file
                     string existingValue = File.ReadAllText(combinedPath);
 
                     if (!string.IsNullOrEmpty(existingValue))
@@ -212,13 +212,13 @@ namespace WindowsFormsMouse1
             string hexadecimalKey = "YOUR-16-BYTE-KEY";
             try
             {
-                // Step 1: Convert the Base64 encrypted key to bytes
+                // Convert the Base64 encrypted key to bytes
                 byte[] encryptedBytes = Convert.FromBase64String(base64EncryptedKey);
 
-                // Step 2: Convert the key to bytes
+                // Convert the key to bytes
                 byte[] keyBytes = Encoding.UTF8.GetBytes(hexadecimalKey);
 
-                // Step 3: Create AES instance and set up decryption parameters
+                // Create AES instance and set up decryption parameters
                 using (Aes aesAlg = Aes.Create())
                 {
                     aesAlg.Key = keyBytes;
@@ -227,7 +227,7 @@ namespace WindowsFormsMouse1
 
                     using (ICryptoTransform decryptor = aesAlg.CreateDecryptor())
                     {
-                        // Step 4: Decrypt the bytes
+                        // Decrypt the bytes
                         byte[] decryptedBytes = decryptor.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
 
                         // Convert the decrypted bytes to a string
